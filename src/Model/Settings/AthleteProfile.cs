@@ -1,0 +1,59 @@
+namespace Dravadex.Model.Settings
+{
+    using System.Runtime.Serialization;
+
+    [DataContract]
+    internal sealed class AthleteProfile : IAthleteProfile
+    {
+        /// <summary>
+        /// Age and Weight carry no DataMember, so they are not serialized; after deserialization
+        /// they keep their default of 0.
+        /// </summary>
+        private int age;
+
+        private int weight;
+
+        [DataMember]
+        public string Name { get; set; }
+
+        [DataMember]
+        public int MaxHeartRate { get; set; }
+     
+        public int Age
+        {
+            get
+            { 
+                return this.age;
+            }
+
+            set
+            {
+                this.age = value;
+            }
+        }
+
+        public int Weight
+        {
+            get
+            { 
+                return this.weight;
+            }
+
+            set
+            {
+                this.weight = value;
+            }
+        }
+
+        /// <summary>
+        /// Defaults for a new profile; deserialization does not run this constructor.
+        /// </summary>
+        public AthleteProfile()
+        {
+            this.Age = 30;
+            this.Weight = 150;
+            this.MaxHeartRate = 185;
+            this.Name = "Default Profile";
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Xml;
+using System.Xml.Serialization;
+
+namespace Dravadex.Model.Tcx
+{
+    internal static class XsdExtensionHelper
+    {
+        /// <summary>
+        /// Serializes without an XML declaration, then re-parses the text. The element belongs to a
+        /// new document, so callers must import it before use.
+        /// </summary>
+        public static XmlElement Convert<TObj>(TObj obj)
+        {
+            var s = new XmlSerializer(typeof(TObj));
+            var stringWriter = new System.Text.StringBuilder();
+            var settings = new XmlWriterSettings {OmitXmlDeclaration = true};
+            var writer = XmlWriter.Create(stringWriter, settings);
+            s.Serialize(writer, obj);
+
+            return ToXmlElement(stringWriter.ToString());
+        }
+
+        public static XmlElement ToXmlElement(string xml)
+        {
+            // No resolver, so no external resources are fetched while parsing.
+            var doc = new XmlDocument {XmlResolver = null};
+            doc.LoadXml(xml);
+
+            return doc.DocumentElement;
+        }
+    }
+}
