@@ -13,8 +13,6 @@ namespace Dravadex.ViewModel
     using Fx;
     using Model;
 
-    using LinqExpressions;
-
     internal sealed class MainWindowViewModel : DialogViewModelBase
     { 
         /// <summary>

@@ -3,7 +3,6 @@ namespace Dravadex.Devices.HeartRate
     using ANT_Managed_Library;
     using Dravadex.Fx;
     using Dravadex.Model;
-    using LinqExpressions;
 
     internal sealed class HeartRateDeviceInterperter : DeviceSensorBase, IHeartRateProvider, IAntDataProvider
     {

@@ -21,7 +21,7 @@ namespace Dravadex.Model.Tcx
             return ToXmlElement(stringWriter.ToString());
         }
 
-        public static XmlElement ToXmlElement(string xml)
+        public static XmlElement ToXmlElement(this string xml)
         {
             // No resolver, so no external resources are fetched while parsing.
             var doc = new XmlDocument {XmlResolver = null};

@@ -2,7 +2,6 @@ namespace Dravadex.Devices.ComputedPower.UI
 {
     using Dravadex.Devices.SpeedAndCadence;
     using Dravadex.Devices.SpeedAndCadence.UI;
-    using Dravadex.Messaging.SpeedAndCadence.ChannelConfigurations;
 
     public partial class ComputedPowerUserControl : DeviceControlBase
     {

@@ -1,0 +1,8 @@
+namespace Dravadex.Model
+{
+    internal enum DisplayUnits
+    {
+        Metric,
+        Imperial
+    }
+}

@@ -1,0 +1,9 @@
+namespace Dravadex.Model
+{
+    internal enum SessionState
+    {
+        Ready,
+        Started,
+        Paused
+    }
+}
