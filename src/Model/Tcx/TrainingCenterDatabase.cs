@@ -10,10 +10,12 @@ namespace Dravadex.Model.Tcx
     /// Root of a Training Center Database (TCX v2) file. Elements are written in declaration order,
     /// which follows the schema.
     /// </summary>
-    [XmlType(Namespace = "http://www.garmin.com/xmlschemas/TrainingCenterDatabase/v2")]
-    [XmlRoot("TrainingCenterDatabase", Namespace = "http://www.garmin.com/xmlschemas/TrainingCenterDatabase/v2")]
+    [XmlType(Namespace = TrainingCenterDatabase_t.Namespace)]
+    [XmlRoot("TrainingCenterDatabase", Namespace = TrainingCenterDatabase_t.Namespace)]
     public class TrainingCenterDatabase_t
     {
+        internal const string Namespace = "http://www.garmin.com/xmlschemas/TrainingCenterDatabase/v2";
+
         public ActivityList_t Activities { get; set; }
 
         public AbstractSource_t Author { get; set; }
@@ -32,14 +34,14 @@ namespace Dravadex.Model.Tcx
         }
     }
 
-    [XmlType(Namespace = "http://www.garmin.com/xmlschemas/TrainingCenterDatabase/v2")]
+    [XmlType(Namespace = TrainingCenterDatabase_t.Namespace)]
     public class ActivityList_t
     {
         [XmlElement("Activity")]
         public List<Activity_t> Activity { get; set; }
     }
 
-    [XmlType(Namespace = "http://www.garmin.com/xmlschemas/TrainingCenterDatabase/v2")]
+    [XmlType(Namespace = TrainingCenterDatabase_t.Namespace)]
     public class Activity_t
     {
         public DateTime Id { get; set; }
@@ -51,7 +53,7 @@ namespace Dravadex.Model.Tcx
         public Sport_t Sport { get; set; }
     }
 
-    [XmlType(Namespace = "http://www.garmin.com/xmlschemas/TrainingCenterDatabase/v2")]
+    [XmlType(Namespace = TrainingCenterDatabase_t.Namespace)]
     public enum Sport_t
     {
         Running,
@@ -59,7 +61,7 @@ namespace Dravadex.Model.Tcx
         Other
     }
 
-    [XmlType(Namespace = "http://www.garmin.com/xmlschemas/TrainingCenterDatabase/v2")]
+    [XmlType(Namespace = TrainingCenterDatabase_t.Namespace)]
     public class ActivityLap_t
     {
         public double TotalTimeSeconds { get; set; }
@@ -75,7 +77,7 @@ namespace Dravadex.Model.Tcx
         public DateTime StartTime { get; set; }
     }
 
-    [XmlType(Namespace = "http://www.garmin.com/xmlschemas/TrainingCenterDatabase/v2")]
+    [XmlType(Namespace = TrainingCenterDatabase_t.Namespace)]
     public class HeartRateInBeatsPerMinute_t
     {
         public byte Value { get; set; }
@@ -85,7 +87,7 @@ namespace Dravadex.Model.Tcx
     /// One sample of the track. DistanceMeters and Cadence are written only when their Specified
     /// flag is set.
     /// </summary>
-    [XmlType(Namespace = "http://www.garmin.com/xmlschemas/TrainingCenterDatabase/v2")]
+    [XmlType(Namespace = TrainingCenterDatabase_t.Namespace)]
     public class Trackpoint_t
     {
         public DateTime Time { get; set; }
@@ -105,7 +107,7 @@ namespace Dravadex.Model.Tcx
         public Extensions_t Extensions { get; set; }
     }
 
-    [XmlType(Namespace = "http://www.garmin.com/xmlschemas/TrainingCenterDatabase/v2")]
+    [XmlType(Namespace = TrainingCenterDatabase_t.Namespace)]
     public class Extensions_t
     {
         [XmlAnyElement]
@@ -115,14 +117,14 @@ namespace Dravadex.Model.Tcx
     /// <summary>
     /// Author of the file; written with the xsi:type of the concrete source.
     /// </summary>
-    [XmlType(Namespace = "http://www.garmin.com/xmlschemas/TrainingCenterDatabase/v2")]
+    [XmlType(Namespace = TrainingCenterDatabase_t.Namespace)]
     [XmlInclude(typeof(Application_t))]
     public abstract class AbstractSource_t
     {
         public string Name { get; set; }
     }
 
-    [XmlType(Namespace = "http://www.garmin.com/xmlschemas/TrainingCenterDatabase/v2")]
+    [XmlType(Namespace = TrainingCenterDatabase_t.Namespace)]
     public class Application_t : AbstractSource_t
     {
         public string LangID { get; set; }
