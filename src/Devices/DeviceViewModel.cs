@@ -12,6 +12,7 @@ namespace Dravadex.Devices
     /// thread, not the UI thread.
     /// </summary>
     private static readonly Timer SharedTimer = new Timer (500);
+    private readonly ElapsedEventHandler updateHandler;
 
     public SessionContext SessionContext
     {
@@ -23,7 +24,8 @@ namespace Dravadex.Devices
       Messenger.Default.Register<NotificationMessage> ( this, ( NotificationMessage notificationMessage ) => NotificationMessageReceived ( notificationMessage ) );
 
         this.sessionContext = sessionContext;
-        SharedTimer.Elapsed += ( sender, args ) => OnUpdate ();
+        updateHandler = ( sender, args ) => OnUpdate ();
+        SharedTimer.Elapsed += updateHandler;
         // Timer ticks may reach OnUpdate before a derived constructor finishes, so overrides must
         // tolerate unset fields.
         StartUpdates ();
@@ -41,6 +43,15 @@ namespace Dravadex.Devices
     {}
 
     protected abstract void OnUpdate ();
+
+    /// <summary>
+    /// Stops this instance's updates and messages once its view is gone.
+    /// </summary>
+    public void Cleanup ()
+    {
+      SharedTimer.Elapsed -= updateHandler;
+      Messenger.Default.Unregister ( this );
+    }
 
     public static void StartUpdates ()
     {

@@ -59,7 +59,7 @@ namespace Dravadex.Model
 
         void WorkerRunWorkerCompleted( object sender, System.ComponentModel.RunWorkerCompletedEventArgs e )
         {
-            OnChannelStatusResultReceived( new ChannelStatusResultEventArgs( lastResponse, ( bool ) e.Result ) );
+            OnChannelStatusResultReceived( new ChannelStatusResultEventArgs( lastResponse, e.Error == null && ( bool ) e.Result ) );
 
             var worker = sender as System.ComponentModel.BackgroundWorker;
             if ( worker != null )
@@ -73,9 +73,15 @@ namespace Dravadex.Model
             var channel = ( ANT_Channel ) e.Argument;
             channel.channelResponse += ChannelChannelResponse;
             responseReceived = new System.Threading.ManualResetEvent( false );
-            channel.openChannel();
-            responseReceived.WaitOne( ChannelTimeoutMilliseconds );
-            channel.channelResponse -= ChannelChannelResponse;
+            try
+            {
+                channel.openChannel();
+                responseReceived.WaitOne( ChannelTimeoutMilliseconds );
+            }
+            finally
+            {
+                channel.channelResponse -= ChannelChannelResponse;
+            }
             e.Result = lastResponse != null && lastResponse.responseID != 0x40;
         }
 

@@ -59,9 +59,9 @@ namespace Dravadex.View
             var screen = WpfScreen.GetScreenFrom(this);
 
             Left = screen.WorkingArea.Left;
-            Top = screen.WorkingArea.Bottom - Height;
             // Fill the working-area width; the height then follows the content's ratio.
             SetWindowSizeFromWidth(screen.WorkingArea.Width);
+            Top = screen.WorkingArea.Bottom - Height;
         }
     }
 }

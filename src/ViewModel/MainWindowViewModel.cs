@@ -149,6 +149,11 @@ namespace Dravadex.ViewModel
         /// </summary>
         private void CreateDeviceViews()
         {
+            foreach (var device in this.Devices)
+            {
+                device.Cleanup();
+            }
+
             this.Devices.Clear();
 
             IViewProfile viewProfile = this.sessionContext.Profile.ViewProfile;

@@ -126,6 +126,18 @@ namespace Dravadex.Tests
                 Ride.WaitUntil(() => heartRate.HeartRate == 80 && cadence.Cadence == 90);
             }
 
+            using (var ride = new Ride(Ride.HeartRate(72, 200)))
+            {
+                Assert.True(ride.AntContext.AntDevice.InitializeDevice());
+                File.Delete(Path.Combine(ride.Folder, "sensors.txt"));
+                ride.SessionContext.Initialize();
+                var heartRate = new HeartRateDeviceViewModel(ride.SessionContext);
+
+                Thread.Sleep(500);
+                ride.WriteFeed(Ride.HeartRate(72, 200));
+                Ride.WaitUntil(() => heartRate.HeartRate == 72);
+            }
+
             Environment.SetEnvironmentVariable("ANT_SENSORS", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")));
             Assert.False(new AntContext().AntDevice.InitializeDevice());
         }
@@ -251,9 +263,15 @@ namespace Dravadex.Tests
             {
                 Assert.Equal("Default Profile", ride.SessionContext.Profile.AthleteProfile.Name);
 
-                ride.SessionContext.Profile.AthleteProfile.Name = "Rider";
+                var athlete = (AthleteProfile)ride.SessionContext.Profile.AthleteProfile;
+                athlete.Name = "Rider";
+                athlete.Age = 41;
+                athlete.Weight = 70;
                 ProfileSerializer.Save(ride.SessionContext.Profile);
-                Assert.Equal("Rider", new SessionContext(ride.AntContext).Profile.AthleteProfile.Name);
+                var loaded = (AthleteProfile)new SessionContext(ride.AntContext).Profile.AthleteProfile;
+                Assert.Equal("Rider", loaded.Name);
+                Assert.Equal(41, loaded.Age);
+                Assert.Equal(70, loaded.Weight);
 
                 File.WriteAllText(Path.Combine(ProfileSerializer.SettingsDirectory.FullName, "profile.xml"), "<broken");
                 Assert.Equal("Default Profile", new SessionContext(ride.AntContext).Profile.AthleteProfile.Name);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Xml.Linq;
 using Dravadex.Devices.HeartRate;
 using Dravadex.Devices.SpeedAndCadence;
@@ -18,19 +19,20 @@ namespace Dravadex.Tests
     public class RuleTests
     {
         [Fact]
-        public void ACounterThatDoesNotAdvanceGivesNoNewSpeedOrCadence()
+        public void ACounterThatDoesNotAdvanceKeepsSpeedAndCadenceUntilTheWheelAndCrankHaveStopped()
         {
-            var stopped = Enumerable.Range(3, 6).Select(i => Ride.SpeedAndCadence(2048 * i, 6, 1024 * i, 8));
+            var stopped = Enumerable.Range(3, 30).Select(i => Ride.SpeedAndCadence(2048 * i, 6, 1024 * i, 8));
             using (var ride = new Ride(Ride.Riding(3).Concat(stopped)))
             {
                 ride.Start();
                 var sensor = (ISpeedAndCadenceProvider)ride.SessionContext.GetSpeedProvider();
 
                 Ride.WaitUntil(() => sensor.Cadence == 90);
-                Ride.WaitUntil(() => sensor.Searching);
+                Thread.Sleep(1500);
 
                 Assert.Equal(90u, sensor.Cadence);
                 Assert.Equal(2.097 * 4, sensor.InstantSpeedMetersSecond, 6);
+                Ride.WaitUntil(() => sensor.Cadence == 0 && sensor.InstantSpeedMetersSecond == 0);
             }
         }
 

@@ -14,8 +14,15 @@ namespace Dravadex.Devices.SpeedAndCadence
         LimitedQueue<RotationalData> cadenceQueue = new LimitedQueue<RotationalData>(2);
         LimitedQueue<RotationalData> speedQueue = new LimitedQueue<RotationalData>(2);
         LimitedQueue<double> speedHistory = new LimitedQueue<double>(5);
+
+        /// <summary>
+        /// A wheel or crank that makes no revolution for this long has stopped.
+        /// </summary>
+        static readonly TimeSpan StoppedTimeout = TimeSpan.FromSeconds(3);
         
         DateTime lastEventTime = DateTime.Now;
+        DateTime lastSpeedTime = DateTime.Now;
+        DateTime lastCadenceTime = DateTime.Now;
         readonly SessionContext sessionContext;
         readonly object syncRoot = new object();
         TemporalDistance totalDistanceMeters;
@@ -32,9 +39,12 @@ namespace Dravadex.Devices.SpeedAndCadence
         {
             get
             {
-                if (speedHistory.Count > 0)
+                lock (syncRoot)
                 {
-                    return speedHistory.Average();
+                    if (speedHistory.Count > 0)
+                    {
+                        return speedHistory.Average();
+                    }
                 }
 
                 return 0;
@@ -46,7 +56,7 @@ namespace Dravadex.Devices.SpeedAndCadence
         /// </summary>
         public TemporalDistance TotalDistanceMeters
         {
-            get { return totalDistanceMeters; }
+            get { lock (syncRoot) { return totalDistanceMeters; } }
         }
 
         sealed class RotationalData
@@ -106,12 +116,22 @@ namespace Dravadex.Devices.SpeedAndCadence
                 if (speed != null)
                 {
                     speedHistory.Enqueue(speed.Value);
+                    lastSpeedTime = response.timeReceived;
+                }
+                else if (response.timeReceived - lastSpeedTime > StoppedTimeout)
+                {
+                    speedHistory.Enqueue(0);
                 }
 
                 var cadence = CalculateCadence();
                 if (cadence != null)
                 {
                     Cadence = cadence.Value;
+                    lastCadenceTime = response.timeReceived;
+                }
+                else if (response.timeReceived - lastCadenceTime > StoppedTimeout)
+                {
+                    Cadence = 0;
                 }
             }
         }

@@ -5,10 +5,6 @@ namespace Dravadex.Model.Settings
     [DataContract]
     internal sealed class AthleteProfile : IAthleteProfile
     {
-        /// <summary>
-        /// Age and Weight carry no DataMember, so they are not serialized; after deserialization
-        /// they keep their default of 0.
-        /// </summary>
         private int age;
 
         private int weight;
@@ -19,6 +15,7 @@ namespace Dravadex.Model.Settings
         [DataMember]
         public int MaxHeartRate { get; set; }
      
+        [DataMember]
         public int Age
         {
             get
@@ -32,6 +29,7 @@ namespace Dravadex.Model.Settings
             }
         }
 
+        [DataMember]
         public int Weight
         {
             get
