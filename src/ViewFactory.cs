@@ -40,7 +40,7 @@ namespace Dravadex
         {
             // Only messages carrying this exact notification string open the summary. Senders must
             // use the same string.
-            if (message.Notification == "06279146-8DAE-497A-84F9-1D5398AB76C1")
+            if (message.Notification == Messages.SessionCompleteMessageString)
             {
                 ShowResultsWindow(message.Content);
             }
@@ -62,7 +62,7 @@ namespace Dravadex
         static void ProfileMessageReceived(NotificationMessage<IProfile> message)
         {
             // Filters on a fixed notification string, so other profile messages are ignored.
-            if (message.Notification == "1451047B-1619-42FE-901E-FEAAAA8C7FD5")
+            if (message.Notification == Messages.EditSettingsMessageString)
             {
                 EditSettings(message.Content);
             }

@@ -112,7 +112,7 @@ namespace Dravadex.ViewModel
                     this.CloseDialog();
                     // The string is the token receivers match on. It must stay identical on both
                     // sides.
-                    Messenger.Default.Send(new NotificationMessage<IProfile>(this.Profile, "486FE3B4-1B0C-43B2-9641-9C10B9868595"));
+                    Messenger.Default.Send(new NotificationMessage<IProfile>(this.Profile, Messages.SaveSettingsMessageString));
                 }
             };
 

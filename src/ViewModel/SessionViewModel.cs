@@ -91,7 +91,7 @@ namespace Dravadex.ViewModel
             {
                 ExecuteDelegate = o => Messenger.Default.Send(
                     new NotificationMessage<IProfile>(
-                        ObjectCopier.Clone((Profile) sessionContext.Profile), "1451047B-1619-42FE-901E-FEAAAA8C7FD5"))
+                        ObjectCopier.Clone((Profile) sessionContext.Profile), Messages.EditSettingsMessageString))
             };
 
             // Only the save notification in MessageReceived is handled; other notifications are
@@ -106,14 +106,14 @@ namespace Dravadex.ViewModel
             // The session is saved before listeners hear that it is complete.
             Session.Save();
             Messenger.Default.Send(new NotificationMessage<SessionContext>(this, sessionContext,
-                "06279146-8DAE-497A-84F9-1D5398AB76C1"));
+                Messages.SessionCompleteMessageString));
         }
 
         private void MessageReceived(NotificationMessage<IProfile> message)
         {
             switch (message.Notification)
             {
-                case "486FE3B4-1B0C-43B2-9641-9C10B9868595":
+                case Messages.SaveSettingsMessageString:
                     SaveProfileMessageReceived(message);
                     break;
             }
