@@ -22,25 +22,25 @@ namespace Dravadex.Model
             uint
             Cadence
         {
-            get { return this.cadence ?? (uint)0; }
+            get { return this.cadence ?? 0; }
         }
         public
             uint
             CurrentHeartRate
         {
-            get { return this.currentHeartRate ?? (uint)0; }
+            get { return this.currentHeartRate ?? 0; }
         }
         public
             float
             Speed
         {
-            get { return this.speed ?? (uint)0; }
+            get { return this.speed ?? 0; }
         }
         public
             uint
             Watts
         {
-            get { return this.watts ?? (uint)0; }
+            get { return this.watts ?? 0; }
         }
         public
             bool
@@ -89,10 +89,10 @@ namespace Dravadex.Model
                                     Time = this.Time,
 
                                     HeartRateBpm = new HeartRateInBeatsPerMinute_t { Value = (byte)this.CurrentHeartRate },
-                                    Cadence = (byte)(this.cadence ?? (uint)0),
+                                    Cadence = (byte)(this.cadence ?? 0),
                                     CadenceSpecified = this.cadence != null,
                                     DistanceMetersSpecified = this.DistanceMeters != null,
-                                    DistanceMeters = this.DistanceMeters ?? (double)0
+                                    DistanceMeters = this.DistanceMeters ?? 0
                                 };
             point.Extensions = new Extensions_t();
             point.Extensions.Any = new List<System.Xml.XmlElement>();
@@ -120,11 +120,11 @@ namespace Dravadex.Model
 
                                   // optional elements
                                   SpeedSpecified = this.speed != null,
-                                  Speed = this.speed ?? (double)0,
+                                  Speed = this.speed ?? 0,
 
                                   // optional elements
                                   WattsSpecified = this.watts != null,
-                                  Watts = (ushort)(this.watts ?? (uint)0)
+                                  Watts = (ushort)(this.watts ?? 0)
                               };
 
             // create xml element from ActivityTrackpointExtension serialization result
@@ -411,10 +411,10 @@ namespace Dravadex.Model
             this.SessionHistory.Add(
                 new TrackPointData(
                     dateTime,
-                    this.heartRateProvider == null ? (uint)0 : this.heartRateProvider.CurrentHeartRate,
-                    this.speedProvider == null ? (float)0 : speed,
-                    this.speedProvider == null ? (double)0 : this.TotalDistanceMeters,
-                    this.cadenceProvider == null ? (uint)0 : this.cadenceProvider.Cadence));
+                    this.heartRateProvider == null ? 0 : this.heartRateProvider.CurrentHeartRate,
+                    this.speedProvider == null ? 0 : speed,
+                    this.speedProvider == null ? 0 : this.TotalDistanceMeters,
+                    this.cadenceProvider == null ? 0 : this.cadenceProvider.Cadence));
         }
 
         /// <summary>

@@ -39,10 +39,10 @@ namespace Dravadex.View
         private void SetWindowSizeFromWidth(double requestedWidth)
         {
             // Figure out the aspect ratio of the device content
-            var dcAspectRatio = (double) DeviceItems.ActualHeight/DeviceItems.ActualWidth;
+            var dcAspectRatio = DeviceItems.ActualHeight/DeviceItems.ActualWidth;
 
             // Figure out the height of all the other stuff that is shown in the window.
-            var chromeHeight = (double) MainWindowLayout.RowDefinitions[1].ActualHeight;
+            var chromeHeight = MainWindowLayout.RowDefinitions[1].ActualHeight;
 
             Height = Math.Max(dcAspectRatio*requestedWidth + chromeHeight, 1);
             Width = Math.Max(requestedWidth, 1);

@@ -59,7 +59,7 @@ namespace Dravadex.ViewModel
             {
                 // NaN samples are skipped because a single NaN would make the whole mean NaN. For
                 // example, 5, NaN and 7 m/s give 6 m/s.
-                var speedMps = (float)SessionContext.Session.SessionHistory.Where(x => !double.IsNaN(x.Speed)).Average(x => x.Speed);
+                var speedMps = SessionContext.Session.SessionHistory.Where(x => !double.IsNaN(x.Speed)).Average(x => x.Speed);
                 return string.Format("{0:F2} {1}", DisplayUnitsProvider.GetDisplaySpeed(speedMps, SessionContext.Profile.ViewProfile), DisplayUnitsProvider.GetDisplaySpeedUnits(SessionContext.Profile.ViewProfile));
             }
         }

@@ -173,7 +173,7 @@ namespace Dravadex.Devices.SpeedAndCadence
                 return null;
             }
 
-            return (uint)(revolutionDifference * 1024 * 60) / timeDifference;
+            return (revolutionDifference * 1024 * 60) / timeDifference;
         }
 
         double? CalculateSpeed()
