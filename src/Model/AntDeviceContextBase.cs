@@ -42,8 +42,7 @@ namespace Dravadex.Model
                 SetAndNotify(ref searching, value, () => Searching);
 
                 // Reading Provider here creates it on the first search.
-                U dataProvider = Provider;
-                dataProvider.SearchingChanged(Searching);
+                Provider.SearchingChanged(Searching);
             }
         }
 

@@ -40,6 +40,11 @@ namespace Dravadex.Model
 
     internal interface IComputedPowerProfile
     {
+        float CubicTerm { get; }
+
+        float SquaredTerm { get; }
+
+        float LinearTerm { get; }
     }
 
     internal interface ISpeedAndCadenceProfile

@@ -30,10 +30,7 @@ namespace Dravadex.Devices.ComputedPower
                 // convert meters per second to miles per hour 
                 var mph = UnitConverter.MetersPerSecondToMilesPerHour(speedProvider.InstantSpeedMetersSecond);
                 // power = (.0191079 * (mph ^ 3)) + (.0691654 * (mph ^ 2)) + (4.22497 * mph)
-                float temp1 = 0.0191079F;
-                float temp2 = 0.0691654F;
-                float temp3 = 4.22497F;
-                double power = temp1 * Math.Pow(mph, 3) + temp2 * Math.Pow(mph, 2) + temp3 * mph;
+                double power = Profile.CubicTerm * Math.Pow(mph, 3) + Profile.SquaredTerm * Math.Pow(mph, 2) + Profile.LinearTerm * mph;
                 return (int) power;
             }
             else

@@ -37,11 +37,9 @@ namespace Dravadex.Devices.SpeedAndCadence
             switch (viewProfile.Units)
             {
                 case DisplayUnits.Imperial:
-                    var milesPerHour = UnitConverter.MetersPerSecondToMilesPerHour(speed);
-                    return milesPerHour;
+                    return UnitConverter.MetersPerSecondToMilesPerHour(speed);
                 case DisplayUnits.Metric:
-                    var kph = UnitConverter.MetersPerSecondToKilometersPerHour(speed);
-                    return kph;
+                    return UnitConverter.MetersPerSecondToKilometersPerHour(speed);
                 default:
                     throw new System.NotImplementedException();
             }

@@ -40,8 +40,7 @@ namespace Dravadex.Model.Settings
       {
         using ( var stream = File.OpenRead ( path ) )
         {
-          var result = GetSerializer ().ReadObject ( stream );
-          return (IProfile) result;
+          return (IProfile) GetSerializer ().ReadObject ( stream );
         }
       }
       catch ( XmlException )

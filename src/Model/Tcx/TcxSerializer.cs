@@ -61,13 +61,12 @@ namespace Dravadex.Model.Tcx
             // Distance comes from the last point only. A missing value is written as 0 metres.
             activityLap.DistanceMeters = datalist.Last().DistanceMeters ?? 0;
 
-            var activity = new Activity_t()
+            return new Activity_t()
                                {
                                    Lap = new List<ActivityLap_t>() { activityLap },
                                    Id = DateTime.Now,
                                    Sport = Sport_t.Biking
                                };
-            return activity;
         }
 
         static TrainingCenterDatabase_t CreateDatabase()
