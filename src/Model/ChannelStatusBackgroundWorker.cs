@@ -82,7 +82,7 @@ namespace Dravadex.Model
             {
                 channel.channelResponse -= ChannelChannelResponse;
             }
-            e.Result = lastResponse != null && lastResponse.responseID != 0x40;
+            e.Result = lastResponse != null && lastResponse.responseID != ( byte ) ANT_ReferenceLibrary.ANTMessageID.CHANNEL_EVENT_0x40;
         }
 
         void ChannelChannelResponse( ANT_Response response )

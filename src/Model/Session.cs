@@ -113,7 +113,7 @@ namespace Dravadex.Model
             CreateSensorExtension()
         {
             // The cadence sensor type is always reported as Bike, and watts are cast to ushort.
-            var cadence = new ActivityTrackpointExtension_t
+            var extension = new ActivityTrackpointExtension_t
                               {
                                   CadenceSensor = CadenceSensorType_t.Bike,
                                   CadenceSensorSpecified = true,
@@ -128,7 +128,7 @@ namespace Dravadex.Model
                               };
 
             // create xml element from ActivityTrackpointExtension serialization result
-            return cadence.Serialize().ToXmlElement();
+            return extension.Serialize().ToXmlElement();
         }
     }
 

@@ -25,7 +25,7 @@ namespace Dravadex.ViewModel
             return dialogResult;
         }
 
-        private void OnTryAgainAction(object test)
+        private void OnTryAgainAction(object parameter)
         {
             // The action's parameter is ignored.
             dialogResult = true;

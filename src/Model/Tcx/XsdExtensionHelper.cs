@@ -12,13 +12,13 @@ namespace Dravadex.Model.Tcx
         /// </summary>
         public static XmlElement Convert<TObj>(TObj obj)
         {
-            var s = new XmlSerializer(typeof(TObj));
-            var stringWriter = new System.Text.StringBuilder();
+            var serializer = new XmlSerializer(typeof(TObj));
+            var stringBuilder = new System.Text.StringBuilder();
             var settings = new XmlWriterSettings {OmitXmlDeclaration = true};
-            var writer = XmlWriter.Create(stringWriter, settings);
-            s.Serialize(writer, obj);
+            var writer = XmlWriter.Create(stringBuilder, settings);
+            serializer.Serialize(writer, obj);
 
-            return ToXmlElement(stringWriter.ToString());
+            return ToXmlElement(stringBuilder.ToString());
         }
 
         public static XmlElement ToXmlElement(this string xml)
